@@ -898,6 +898,13 @@ namespace iDRSSetupLibNet
                     CIDRSSetup.SetupModule(m_objLicenseDocumentOutput);
                 }       
 
+                if (m_objLicenseDocumentOutputLite != null)
+                {
+                    moduleName = @"DOCUMENT_OUTPUT_LITE module";
+                    Console.WriteLine(@"Loading " + moduleName);
+                    CIDRSSetup.SetupModule(m_objLicenseDocumentOutputLite);
+                }
+
                 if (m_objLicenseImageFile != null)
                 {
                     moduleName = @"IMAGE_FILE module";
