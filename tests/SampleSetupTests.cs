@@ -142,10 +142,11 @@ namespace Tests
         public void UnknownLicenseTypeStopsBeforeTheModules()
         {
             string strOutput;
-            TestConsole.RunProgram("iDRSSetupExample.exe", "7\n\nn\n", out strOutput);
+            Assert.Equal(-1, TestConsole.RunProgram("iDRSSetupExample.exe", "7\n\nn\n", out strOutput));
 
             Assert.Contains("ERROR - Unknown license type.", strOutput);
             Assert.DoesNotContain("Do you have a license for the OCR module", strOutput);
+            Assert.DoesNotContain("iDRS setup was sucessful.", strOutput);
         }
     }
 }

@@ -179,9 +179,12 @@ namespace iDRSSetupLibNet
                 Stream inStream = Console.OpenStandardInput(inBuffer.Length);
                 Console.SetIn(new StreamReader(inStream));
                 ShowSetupMessage(strConfigFile);
-                // The bool result is not checked here. If the license type was rejected, all
-                // licenses stay null and SetupModules loads nothing.
-                GetSetupInfoFromConsole();
+                // A rejected license type or a license error ends the setup here, so nothing is
+                // loaded and no save is offered.
+                if (!GetSetupInfoFromConsole())
+                {
+                    return false;
+                }
             }
        
             // Modules are loaded before any save is offered, so only settings that loaded without
@@ -395,9 +398,11 @@ namespace iDRSSetupLibNet
                 Console.WriteLine(@"Please enter your iDRS license type:");
 
                 String charRead = Console.ReadLine();
-                // Trim allows surrounding spaces. Input that is not a number makes Convert.ToInt32
-                // throw FormatException, which the CIDRSException catch below does not handle.
-                m_ltLicenseType = (eLicenseType)Convert.ToInt32(charRead.Trim());
+                // Trim allows surrounding spaces. Input that is not a number, or the end of input,
+                // leaves 0, which the switch below rejects as an unknown license type.
+                int iLicenseType;
+                Int32.TryParse(charRead?.Trim(), out iLicenseType);
+                m_ltLicenseType = (eLicenseType)iLicenseType;
                 Console.WriteLine("");
 
                 // Only the two software license types are accepted, matching the menu values 2 and
@@ -668,10 +673,7 @@ namespace iDRSSetupLibNet
                                 break;
                             default:
                               
-                                // This branch disables by casting the loop index to Extension,
-                                // unlike the other modules, which pass the value returned by
-                                // GetExtensionAt.
-                                m_objLicensePrepro.DisableExtension((Extension)iLoopCounter);
+                                m_objLicensePrepro.DisableExtension(extension);
                                 Console.WriteLine("");
                                 
                                 continue;
@@ -1122,7 +1124,8 @@ namespace iDRSSetupLibNet
             string strAnswer;
             do
             {
-                string strUserInput = Console.ReadLine();
+                // The end of input answers "n".
+                string strUserInput = Console.ReadLine() ?? "n";
                 strAnswer = strUserInput.ToLower();
             } while (!(strAnswer.Equals("y") || strAnswer.Equals("n")));
 
@@ -1288,6 +1291,7 @@ namespace iDRSSetupLibNet
                             Extension = extension
                         };
                         moduleList.Add(objRegistryNameToLicense);
+                        hRegistryModuleKey.Close();
                     }
                 }
 
@@ -1315,8 +1319,7 @@ namespace iDRSSetupLibNet
             }
             finally
             {
-                // Subkey handles opened in the loop are not closed here; only the parent key is
-                // closed in finally.
+                // Each subkey is closed in the loop once read; the parent key is closed here.
                 hRegistryKey.Close();
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using IDRSNET;
 
 
@@ -237,9 +238,9 @@ namespace iDRSSetupLibNet
             System.Console.WriteLine(strQuestionText + " (y/n):");
             do
             {
-                // ReadLine returns null when input ends, so Trim would throw here instead of
-                // looping; the answer is lowercased first so "Y" and " n " are also accepted.
-                strUserAnswer = System.Console.ReadLine().Trim().ToLower();
+                // The end of input answers "n"; the answer is lowercased first so "Y" and " n "
+                // are also accepted.
+                strUserAnswer = (System.Console.ReadLine() ?? "n").Trim().ToLower();
             } while ((!strUserAnswer.Equals("y")) && (!strUserAnswer.Equals("n")));
             System.Console.WriteLine("");
             // Only "y" and "n" can leave the loop, so anything other than "y" here means "n".
@@ -277,7 +278,7 @@ namespace iDRSSetupLibNet
             System.Console.WriteLine(strQuestionText);
 
             // Both bounds are inclusive; if iMinValue is greater than iMaxValue no input can pass
-            // and the call never returns.
+            // and the call only ends, with an exception, when input ends.
             int iAnswer = ReadValueFromConsole(iMinValue, iMaxValue);
             System.Console.WriteLine("");
             return iAnswer;
@@ -305,9 +306,15 @@ namespace iDRSSetupLibNet
             while (!bState)
             {
                 string strFileLen = System.Console.ReadLine();
-                // TryParse fails on null, empty, non-numeric or out-of-Int32 input, so those lines
-                // are ignored and the loop reads again; the loop never ends until a value within
-                // [iMinValue, iMaxValue] is entered.
+                // The end of input can give no value, so it ends the question instead of reading
+                // null forever.
+                if (strFileLen == null)
+                {
+                    throw new EndOfStreamException("Standard input ended before a valid value was entered.");
+                }
+                // TryParse fails on empty, non-numeric or out-of-Int32 input, so those lines are
+                // ignored and the loop reads again until a value within [iMinValue, iMaxValue] is
+                // entered.
                 if (Int32.TryParse(strFileLen, out iFileLenInput) &&
                     (iFileLenInput >= iMinValue) &&
                     (iFileLenInput <= iMaxValue))
@@ -325,6 +332,10 @@ namespace iDRSSetupLibNet
             while (!bState)
             {
                 string strFileLen = System.Console.ReadLine();
+                if (strFileLen == null)
+                {
+                    throw new EndOfStreamException("Standard input ended before a valid value was entered.");
+                }
                 // UInt32.TryParse rejects negative numbers and anything above UInt32.MaxValue, so
                 // "-1" is asked for again rather than wrapping around.
                 if ( UInt32.TryParse(strFileLen, out uiFileLenInput) &&
