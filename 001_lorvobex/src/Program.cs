@@ -37,9 +37,9 @@ namespace lorvobex
                     if (AsposeActivator.ActivateAspose())
                     {
                         Document pdfDocument = new Document(cliParser.InputFile);
-                        // Aspose.Pdf page collections are 1-based, so Count is the last valid page
-                        // number.
-                        if (cliParser.PageIndex <= pdfDocument.Pages.Count)
+                        // Aspose.Pdf page collections are 1-based, so 1 is the first and Count the
+                        // last valid page number.
+                        if ((cliParser.PageIndex >= 1) && (cliParser.PageIndex <= pdfDocument.Pages.Count))
                         {
                             // At 300 dpi an 8.5 by 11 inch page renders to about 2550 by 3300
                             // pixels.
