@@ -397,11 +397,11 @@ namespace iDRSSetupLibNet
                 Console.WriteLine(@"4 - eLicenseType.Software - Software key protection");
                 Console.WriteLine(@"Please enter your iDRS license type:");
 
-                String charRead = Console.ReadLine();
+                String strLicenseType = Console.ReadLine();
                 // Trim allows surrounding spaces. Input that is not a number, or the end of input,
                 // leaves 0, which the switch below rejects as an unknown license type.
                 int iLicenseType;
-                Int32.TryParse(charRead?.Trim(), out iLicenseType);
+                Int32.TryParse(strLicenseType?.Trim(), out iLicenseType);
                 m_ltLicenseType = (eLicenseType)iLicenseType;
                 Console.WriteLine("");
 

@@ -301,51 +301,51 @@ namespace iDRSSetupLibNet
         {
             bool bState = false;
 
-            int iFileLenInput = -1;
+            int iInputValue = -1;
 
             while (!bState)
             {
-                string strFileLen = System.Console.ReadLine();
+                string strInput = System.Console.ReadLine();
                 // The end of input can give no value, so it ends the question instead of reading
                 // null forever.
-                if (strFileLen == null)
+                if (strInput == null)
                 {
                     throw new EndOfStreamException("Standard input ended before a valid value was entered.");
                 }
                 // TryParse fails on empty, non-numeric or out-of-Int32 input, so those lines are
                 // ignored and the loop reads again until a value within [iMinValue, iMaxValue] is
                 // entered.
-                if (Int32.TryParse(strFileLen, out iFileLenInput) &&
-                    (iFileLenInput >= iMinValue) &&
-                    (iFileLenInput <= iMaxValue))
+                if (Int32.TryParse(strInput, out iInputValue) &&
+                    (iInputValue >= iMinValue) &&
+                    (iInputValue <= iMaxValue))
                 {
                     bState = true;
                 }
             }
-            return (iFileLenInput);
+            return (iInputValue);
         }
         public static uint ReadValueFromConsole(uint uiMinValue, uint uiMaxValue)
         {
             bool bState = false;
-            uint uiFileLenInput = 0;
+            uint uiInputValue = 0;
 
             while (!bState)
             {
-                string strFileLen = System.Console.ReadLine();
-                if (strFileLen == null)
+                string strInput = System.Console.ReadLine();
+                if (strInput == null)
                 {
                     throw new EndOfStreamException("Standard input ended before a valid value was entered.");
                 }
                 // UInt32.TryParse rejects negative numbers and anything above UInt32.MaxValue, so
                 // "-1" is asked for again rather than wrapping around.
-                if ( UInt32.TryParse(strFileLen, out uiFileLenInput) &&
-                    (uiFileLenInput >= uiMinValue) &&
-                    (uiFileLenInput <= uiMaxValue))
+                if ( UInt32.TryParse(strInput, out uiInputValue) &&
+                    (uiInputValue >= uiMinValue) &&
+                    (uiInputValue <= uiMaxValue))
                 {
                     bState = true;
                 }
             }
-            return (uiFileLenInput);
+            return (uiInputValue);
         }
         #endregion 
     }
