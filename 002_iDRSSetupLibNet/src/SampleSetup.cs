@@ -171,12 +171,11 @@ namespace iDRSSetupLibNet
             // Reached when neither source was accepted, so every setting must be typed in.
             if (!bFoundSetupInformation)
             {
-                const int charBufferSize = 1024;
-                byte[] inBuffer = new byte[charBufferSize];
+                const int iInputBufferSize = 1024;
                 // Standard input is reopened with a 1024-byte buffer and rewrapped. This lets a
                 // single ReadLine return lines longer than the default console buffer, so long
                 // software keys are not cut off.
-                Stream inStream = Console.OpenStandardInput(inBuffer.Length);
+                Stream inStream = Console.OpenStandardInput(iInputBufferSize);
                 Console.SetIn(new StreamReader(inStream));
                 ShowSetupMessage(strConfigFile);
                 // A rejected license type or a license error ends the setup here, so nothing is
@@ -189,8 +188,7 @@ namespace iDRSSetupLibNet
        
             // Modules are loaded before any save is offered, so only settings that loaded without
             // a CIDRSException can be written to disk.
-            bool bSetupModulesSucceeded = SetupModules(); 
-            if (!bSetupModulesSucceeded)
+            if (!SetupModules())
             {
                 return false;
             }
@@ -1125,8 +1123,7 @@ namespace iDRSSetupLibNet
             do
             {
                 // The end of input answers "n".
-                string strUserInput = Console.ReadLine() ?? "n";
-                strAnswer = strUserInput.ToLower();
+                strAnswer = (Console.ReadLine() ?? "n").ToLower();
             } while (!(strAnswer.Equals("y") || strAnswer.Equals("n")));
 
             Console.WriteLine("");
@@ -1284,13 +1281,12 @@ namespace iDRSSetupLibNet
                         eModule module = ReadModule(hRegistryModuleKey);
                         Extension extension = ReadExtension(hRegistryModuleKey);
 
-                        var objRegistryNameToLicense = new RegistryNameToLicense
+                        moduleList.Add(new RegistryNameToLicense
                         {
                             Name = strLicense,
                             Module = module,
                             Extension = extension
-                        };
-                        moduleList.Add(objRegistryNameToLicense);
+                        });
                         hRegistryModuleKey.Close();
                     }
                 }
