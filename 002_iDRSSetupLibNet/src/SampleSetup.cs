@@ -255,7 +255,7 @@ namespace iDRSSetupLibNet
                 bModuleEnabled = Convert.ToBoolean(streamReader.ReadLine());
                 if (bModuleEnabled)
                 {
-                    m_objLicenseOcr = new CIDRSLicenseOcr(m_ltLicenseType, Convert.ToString(streamReader.ReadLine()));
+                    m_objLicenseOcr = new CIDRSLicenseOcr(m_ltLicenseType, streamReader.ReadLine());
                     
                     // Read the eventual extensions
                     for (int i = 0; i < iOcrExtensionCount; i++)
@@ -269,20 +269,20 @@ namespace iDRSSetupLibNet
                             Extension extension = m_objLicenseOcr.GetExtensionAt(i);
                             // The key line exists only when the flag was true. A disabled slot
                             // consumes exactly one line.
-                            strExtensionSoftwareKey = Convert.ToString(streamReader.ReadLine());
+                            strExtensionSoftwareKey = streamReader.ReadLine();
                             m_objLicenseOcr.EnableExtension(extension, strExtensionSoftwareKey);
                         }
                     }
                     
                     // Read the resources path
-                    m_objLicenseOcr.ResourcePath = Convert.ToString(streamReader.ReadLine());
+                    m_objLicenseOcr.ResourcePath = streamReader.ReadLine();
                 }
 
                 // Read the Barcode module
                 bModuleEnabled = Convert.ToBoolean(streamReader.ReadLine());
                 if (bModuleEnabled)
                 {
-                    m_objLicenseBarcode = new CIDRSLicense(eModule.BARCODE_MOD, m_ltLicenseType, Convert.ToString(streamReader.ReadLine()));
+                    m_objLicenseBarcode = new CIDRSLicense(eModule.BARCODE_MOD, m_ltLicenseType, streamReader.ReadLine());
                     
                     // Read the eventual extensions
                     for (int i = 0; i < iBarcodeExtensionCount; i++)
@@ -291,7 +291,7 @@ namespace iDRSSetupLibNet
                         if (bModuleEnabled)
                         {
                             Extension extension = m_objLicenseBarcode.GetExtensionAt(i);
-                            strExtensionSoftwareKey = Convert.ToString(streamReader.ReadLine());
+                            strExtensionSoftwareKey = streamReader.ReadLine();
                             m_objLicenseBarcode.EnableExtension(extension, strExtensionSoftwareKey);
                         }
                     }
@@ -301,8 +301,6 @@ namespace iDRSSetupLibNet
                 bModuleEnabled = Convert.ToBoolean(streamReader.ReadLine());
                 if (bModuleEnabled)
                 {
-                    // Convert.ToString is omitted here, unlike the other modules. ReadLine already
-                    // returns a string, so the value passed is the same.
                     m_objLicensePrepro = new CIDRSLicense(eModule.PRE_PROCESSING, m_ltLicenseType, streamReader.ReadLine());
                     
                     // Read the eventual extensions
@@ -312,7 +310,7 @@ namespace iDRSSetupLibNet
                         if (bModuleEnabled)
                         {
                             Extension extension = m_objLicensePrepro.GetExtensionAt(i);
-                            strExtensionSoftwareKey = Convert.ToString(streamReader.ReadLine());
+                            strExtensionSoftwareKey = streamReader.ReadLine();
                             m_objLicensePrepro.EnableExtension(extension, strExtensionSoftwareKey);
                         }
                     }
@@ -322,7 +320,7 @@ namespace iDRSSetupLibNet
                 bModuleEnabled = Convert.ToBoolean(streamReader.ReadLine());
                 if (bModuleEnabled)
                 {
-                    m_objLicenseDocumentOutput = new CIDRSLicense(eModule.DOCUMENT_OUTPUT, m_ltLicenseType, Convert.ToString(streamReader.ReadLine()));
+                    m_objLicenseDocumentOutput = new CIDRSLicense(eModule.DOCUMENT_OUTPUT, m_ltLicenseType, streamReader.ReadLine());
                     
                     // Read the eventual extensions
                     for (int i = 0; i < iDocumentOutputExtensionCount; i++)
@@ -331,7 +329,7 @@ namespace iDRSSetupLibNet
                         if (bModuleEnabled)
                         {
                             Extension extension = m_objLicenseDocumentOutput.GetExtensionAt(i);
-                            strExtensionSoftwareKey = Convert.ToString(streamReader.ReadLine());
+                            strExtensionSoftwareKey = streamReader.ReadLine();
                             m_objLicenseDocumentOutput.EnableExtension(extension, strExtensionSoftwareKey);
                         }
                     }
@@ -341,7 +339,7 @@ namespace iDRSSetupLibNet
                 bModuleEnabled = Convert.ToBoolean(streamReader.ReadLine());
                 if (bModuleEnabled)
                 {
-                    m_objLicenseDocumentOutputLite = new CIDRSLicense(eModule.DOCUMENT_OUTPUT_LITE, m_ltLicenseType, Convert.ToString(streamReader.ReadLine()));
+                    m_objLicenseDocumentOutputLite = new CIDRSLicense(eModule.DOCUMENT_OUTPUT_LITE, m_ltLicenseType, streamReader.ReadLine());
                     
                     // Read the eventual extensions
                     for (int i = 0; i < iDocumentOutputLiteExtensionCount; i++)
@@ -350,7 +348,7 @@ namespace iDRSSetupLibNet
                         if (bModuleEnabled)
                         {
                             Extension extension = m_objLicenseDocumentOutputLite.GetExtensionAt(i);
-                            strExtensionSoftwareKey = Convert.ToString(streamReader.ReadLine());
+                            strExtensionSoftwareKey = streamReader.ReadLine();
                             m_objLicenseDocumentOutputLite.EnableExtension(extension, strExtensionSoftwareKey);
                         }
                     }
@@ -360,7 +358,7 @@ namespace iDRSSetupLibNet
                 bModuleEnabled = Convert.ToBoolean(streamReader.ReadLine());
                 if (bModuleEnabled)
                 {
-                    m_objLicenseImageFile = new CIDRSLicense(eModule.IMAGE_FILE, m_ltLicenseType, Convert.ToString(streamReader.ReadLine()));
+                    m_objLicenseImageFile = new CIDRSLicense(eModule.IMAGE_FILE, m_ltLicenseType, streamReader.ReadLine());
                     
                     // Read the eventual extensions
                     for (int i = 0; i < iImageFileExtensionCount; i++)
@@ -369,7 +367,7 @@ namespace iDRSSetupLibNet
                         if (bModuleEnabled)
                         {
                             Extension extension = m_objLicenseImageFile.GetExtensionAt(i);
-                            strExtensionSoftwareKey = Convert.ToString(streamReader.ReadLine());
+                            strExtensionSoftwareKey = streamReader.ReadLine();
                             m_objLicenseImageFile.EnableExtension(extension, strExtensionSoftwareKey);
                         }
                     }
@@ -435,7 +433,7 @@ namespace iDRSSetupLibNet
                         case eLicenseType.eLicenseTypeCustomSoftware:
                         case eLicenseType.eLicenseTypeSoftware:
                             Console.WriteLine(@"Please enter OCR module software key:");
-                            strSoftwareKey = Convert.ToString(Console.ReadLine());
+                            strSoftwareKey = Console.ReadLine();
                             Console.WriteLine("");
                             break;
                         default:
@@ -574,7 +572,7 @@ namespace iDRSSetupLibNet
                         case eLicenseType.eLicenseTypeCustomSoftware:
                         case eLicenseType.eLicenseTypeSoftware:
                             Console.WriteLine(@"Please enter your software key:");
-                            strSoftwareKey = Convert.ToString(Console.ReadLine());
+                            strSoftwareKey = Console.ReadLine();
                             Console.WriteLine("");
                             break;
                         default:
@@ -622,7 +620,7 @@ namespace iDRSSetupLibNet
                             // The barcode, prepro, document output and image file loops follow the
                             // same pattern as OCR: describe the extension, ask, then read and
                             // enable its key.
-                            strSoftwareKey = Convert.ToString(Console.ReadLine());
+                            strSoftwareKey = Console.ReadLine();
                             m_objLicenseBarcode.EnableExtension(extension, strSoftwareKey);
                             Console.WriteLine("");
                         }
@@ -645,7 +643,7 @@ namespace iDRSSetupLibNet
                         case eLicenseType.eLicenseTypeCustomSoftware:
                         case eLicenseType.eLicenseTypeSoftware:
                             Console.WriteLine(@"Please enter PRE-PROCESSING module software key:");
-                            strSoftwareKey = Convert.ToString(Console.ReadLine());
+                            strSoftwareKey = Console.ReadLine();
                             Console.WriteLine("");
                             break;
                         default:
@@ -683,7 +681,7 @@ namespace iDRSSetupLibNet
                         {
                             // Get the extension soft key
                             Console.WriteLine(@"Please enter " + strExtension + " software key:");
-                            strSoftwareKey = Convert.ToString(Console.ReadLine());
+                            strSoftwareKey = Console.ReadLine();
                             m_objLicensePrepro.EnableExtension(extension, strSoftwareKey);
                             Console.WriteLine("");
                         }
@@ -707,7 +705,7 @@ namespace iDRSSetupLibNet
                         case eLicenseType.eLicenseTypeCustomSoftware:
                         case eLicenseType.eLicenseTypeSoftware:
                             Console.WriteLine(@"Please enter DOCUMENT_OUTPUT module software key:");
-                            strSoftwareKey = Convert.ToString(Console.ReadLine());
+                            strSoftwareKey = Console.ReadLine();
                             Console.WriteLine("");
                             break;
                         default:
@@ -742,7 +740,7 @@ namespace iDRSSetupLibNet
                         {
                             // Get the extension soft key
                             Console.WriteLine(@"Please enter " + strExtension + " software key:");
-                            strSoftwareKey = Convert.ToString(Console.ReadLine());
+                            strSoftwareKey = Console.ReadLine();
                             m_objLicenseDocumentOutput.EnableExtension(extension, strSoftwareKey);
                             Console.WriteLine("");
                         }
@@ -763,7 +761,7 @@ namespace iDRSSetupLibNet
                         case eLicenseType.eLicenseTypeCustomSoftware:
                         case eLicenseType.eLicenseTypeSoftware:
                             Console.WriteLine(@"Please enter IMAGE_FILE software key:");
-                            strSoftwareKey = Convert.ToString(Console.ReadLine());
+                            strSoftwareKey = Console.ReadLine();
                             Console.WriteLine("");
                             break;
                         default:
@@ -803,7 +801,7 @@ namespace iDRSSetupLibNet
                         {
                             // Get the extension soft key
                             Console.WriteLine(@"Please enter " + strExtension + " software key:");
-                            strSoftwareKey = Convert.ToString(Console.ReadLine());
+                            strSoftwareKey = Console.ReadLine();
                             m_objLicenseImageFile.EnableExtension(extension, strSoftwareKey);
                             Console.WriteLine("");
                         }
