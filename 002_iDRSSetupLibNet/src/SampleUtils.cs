@@ -258,7 +258,7 @@ namespace iDRSSetupLibNet
 
             // The range 0..255 keeps the byte cast lossless, so the value returned is exactly what
             // the user typed.
-            byte iAnswer = (byte)ReadValueFromConsole(0,255);
+            byte iAnswer = (byte)ReadValueFromConsole(Byte.MinValue, Byte.MaxValue);
             System.Console.WriteLine();
             return iAnswer;
 
